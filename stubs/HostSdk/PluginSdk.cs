@@ -147,8 +147,7 @@ namespace XHEPluginsCommon.Attributes
 
     public sealed class LocalizedPluginDisplayNameAttribute : Attribute
     {
-        public LocalizedPluginDisplayNameAttribute(string key, Type type) { PluginDisplayName = LocalizedText.Get(key, type); }
-        public string PluginDisplayName { get; }
+        public LocalizedPluginDisplayNameAttribute(string key, Type type) { }
     }
 
     public sealed class LocalizedCategoryAttribute : CategoryAttribute
