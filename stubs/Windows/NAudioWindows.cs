@@ -69,7 +69,7 @@ namespace NAudio.Wave
         }
     }
 
-    /// <summary>Resamples to 16-bit PCM at the requested rate, keeping the source's channels.</summary>
+    /// <summary>Resamples to 16-bit PCM at the requested rate; stereo is mixed down when mono is requested.</summary>
     public class MediaFoundationResampler : IWaveProvider, IDisposable
     {
         private readonly IWaveProvider _output;
@@ -77,6 +77,8 @@ namespace NAudio.Wave
         public MediaFoundationResampler(IWaveProvider sourceProvider, WaveFormat outputFormat)
         {
             var samples = sourceProvider as ISampleProvider ?? sourceProvider.ToSampleProvider();
+            if (samples.WaveFormat.Channels == 2 && outputFormat.Channels == 1)
+                samples = samples.ToMono();
             _output = new WdlResamplingSampleProvider(samples, outputFormat.SampleRate).ToWaveProvider16();
         }
 

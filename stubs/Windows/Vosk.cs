@@ -18,7 +18,7 @@ namespace Vosk
         }
     }
 
-    public sealed class Model
+    public sealed class Model : IDisposable
     {
         public Model(string modelPath)
         {
@@ -32,10 +32,15 @@ namespace Vosk
         internal string AcousticModel { get; }
         internal string LanguageModel { get; }
         internal string Dictionary { get; }
+
+        /// <summary>pocketsphinx loads the model itself on each run, so nothing is held here.</summary>
+        public void Dispose()
+        {
+        }
     }
 
     /// <summary>Keeps the 16-bit mono PCM it is given and recognizes it when a result is asked for.</summary>
-    public sealed class VoskRecognizer
+    public sealed class VoskRecognizer : IDisposable
     {
         private readonly Model _model;
         private readonly float _sampleRate;
@@ -87,5 +92,7 @@ namespace Vosk
         }
 
         public string FinalResult() => Result();
+
+        public void Dispose() => _audio.Dispose();
     }
 }

@@ -1,5 +1,7 @@
 using System.IO;
 using System.Threading.Tasks;
+using NAudio.Wave;
+using NAudio.Wave.SampleProviders;
 using Xunit;
 
 namespace Plgn_Speech_Object.Tests
@@ -10,6 +12,18 @@ namespace Plgn_Speech_Object.Tests
         public async Task English_speech_in_a_wave_file_becomes_text()
         {
             Assert.Equal("go forward ten meters", await Program.Run("speech_to_text_by_audio_file", "path=goforward.wav", "modelsDir=models"));
+        }
+
+        [Fact]
+        public async Task Stereo_audio_is_mixed_down_to_mono_at_any_rate()
+        {
+            using (var mono = new WaveFileReader("goforward.wav"))
+                WaveFileWriter.CreateWaveFile16("stereo.wav", mono.ToSampleProvider().ToStereo());
+            using (var mono = new WaveFileReader("goforward.wav"))
+                WaveFileWriter.CreateWaveFile16("stereo8k.wav", new WdlResamplingSampleProvider(mono.ToSampleProvider().ToStereo(), 8000));
+
+            Assert.Equal("go forward ten meters", await Program.Run("speech_to_text_by_audio_file", "path=stereo.wav", "modelsDir=models"));
+            Assert.Contains("forward", await Program.Run("speech_to_text_by_audio_file", "path=stereo8k.wav", "modelsDir=models"));
         }
 
         [Fact]

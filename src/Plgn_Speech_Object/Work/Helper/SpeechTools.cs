@@ -36,39 +36,43 @@ namespace Plgn_Speech_Object.Work.Helper
             }
 
             var p = Path.GetTempFileName();
-            using (var audio = new AudioFileReader(path))
+            try
             {
-                // Audio below 16000 Hz is upsampled to SAMPLE_RATE; higher rates are written as
-                // 16-bit WAV unchanged, and the recognizer is then built with that file's own
-                // rate.
-                if (audio.WaveFormat.SampleRate < SAMPLE_RATE)
+                using (var audio = new AudioFileReader(path))
                 {
-                    var clone = new WaveFormat(SAMPLE_RATE, audio.WaveFormat.Channels);
-                    using (var rs = new MediaFoundationResampler(audio, clone))
+                    // The recognizer takes mono. Audio below 16000 Hz is upsampled to SAMPLE_RATE;
+                    // higher rates are written as 16-bit WAV at their own rate, and the recognizer
+                    // is then built with that file's own rate.
+                    if (audio.WaveFormat.SampleRate < SAMPLE_RATE)
                     {
-                        WaveFileWriter.CreateWaveFile(p, rs);
+                        var clone = new WaveFormat(SAMPLE_RATE, 1);
+                        using (var rs = new MediaFoundationResampler(audio, clone))
+                        {
+                            WaveFileWriter.CreateWaveFile(p, rs);
+                        }
+                    }
+                    else
+                    {
+                        WaveFileWriter.CreateWaveFile16(p, audio.WaveFormat.Channels == 2 ? audio.ToMono() : audio);
                     }
                 }
-                else
-                {
-                    WaveFileWriter.CreateWaveFile16(p, audio);
-                }
-            }
 
-            string res;
-            using (var audio = new WaveFileReader(p))
+                string res;
+                using (var audio = new WaveFileReader(p))
+                {
+                    var sample_rate = audio.WaveFormat.SampleRate;
+                    using (var rs = WaveFormatConversionStream.CreatePcmStream(audio))
+                    {
+                        res = SpeechToTextByAudioFile(rs, modelsDir, lang, sample_rate);
+                    }
+                }
+                return res;
+            }
+            finally
             {
-                var sample_rate = audio.WaveFormat.SampleRate;
-                using (var rs = WaveFormatConversionStream.CreatePcmStream(audio))
-                {
-                    res = SpeechToTextByAudioFile(rs, modelsDir, lang, sample_rate);
-                }
+                // Deleted whether or not a reader, writer or the recognizer above throws.
+                File.Delete(p);
             }
-
-            // The temp file is deleted only on success; an exception from a reader or writer above
-            // leaves it behind.
-            File.Delete(p);
-            return res;
         }
 
         /// <summary>
@@ -85,9 +89,9 @@ namespace Plgn_Speech_Object.Work.Helper
                 return null;
             }
 
-            var _model = new Model(model);
+            using var _model = new Model(model);
             Vosk.Vosk.SetLogLevel(0);
-            var rec = new VoskRecognizer(_model, sample_rate);
+            using var rec = new VoskRecognizer(_model, sample_rate);
 
             rec.SetMaxAlternatives(0);
             rec.SetWords(true);
@@ -141,7 +145,8 @@ namespace Plgn_Speech_Object.Work.Helper
                     }
                     var n = args.BytesRecorded;
                     var buffer = args.Buffer;
-                    bytesList.AddRange(buffer.Take(n));
+                    lock (bytesList)
+                        bytesList.AddRange(buffer.Take(n));
                 };
                 using (var recognizer = new SpeechRecognitionEngine())
                 {
@@ -150,7 +155,10 @@ namespace Plgn_Speech_Object.Work.Helper
                     audioSource.StartRecording();
                     recognizer.Recognize();
                     exit = true;
-                    string res = SpeechToTextByAudioFile(new MemoryStream(bytesList.ToArray()), modelsDir, lang,
+                    byte[] bytes;
+                    lock (bytesList)
+                        bytes = bytesList.ToArray();
+                    string res = SpeechToTextByAudioFile(new MemoryStream(bytes), modelsDir, lang,
                         SAMPLE_RATE);
                     return res;
                 }
