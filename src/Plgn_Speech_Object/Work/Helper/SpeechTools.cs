@@ -35,7 +35,7 @@ namespace Plgn_Speech_Object.Work.Helper
                 return null;
             }
 
-            var p = Path.GetTempFileName();
+            var tempPath = Path.GetTempFileName();
             try
             {
                 using (var audio = new AudioFileReader(path))
@@ -45,33 +45,31 @@ namespace Plgn_Speech_Object.Work.Helper
                     // is then built with that file's own rate.
                     if (audio.WaveFormat.SampleRate < SAMPLE_RATE)
                     {
-                        var clone = new WaveFormat(SAMPLE_RATE, 1);
-                        using (var rs = new MediaFoundationResampler(audio, clone))
+                        var monoFormat = new WaveFormat(SAMPLE_RATE, 1);
+                        using (var resampler = new MediaFoundationResampler(audio, monoFormat))
                         {
-                            WaveFileWriter.CreateWaveFile(p, rs);
+                            WaveFileWriter.CreateWaveFile(tempPath, resampler);
                         }
                     }
                     else
                     {
-                        WaveFileWriter.CreateWaveFile16(p, audio.WaveFormat.Channels == 2 ? audio.ToMono() : audio);
+                        WaveFileWriter.CreateWaveFile16(tempPath, audio.WaveFormat.Channels == 2 ? audio.ToMono() : audio);
                     }
                 }
 
-                string res;
-                using (var audio = new WaveFileReader(p))
+                using (var audio = new WaveFileReader(tempPath))
                 {
                     var sample_rate = audio.WaveFormat.SampleRate;
-                    using (var rs = WaveFormatConversionStream.CreatePcmStream(audio))
+                    using (var pcmStream = WaveFormatConversionStream.CreatePcmStream(audio))
                     {
-                        res = SpeechToTextByAudioFile(rs, modelsDir, lang, sample_rate);
+                        return SpeechToTextByAudioFile(pcmStream, modelsDir, lang, sample_rate);
                     }
                 }
-                return res;
             }
             finally
             {
                 // Deleted whether or not a reader, writer or the recognizer above throws.
-                File.Delete(p);
+                File.Delete(tempPath);
             }
         }
 
@@ -81,46 +79,43 @@ namespace Plgn_Speech_Object.Work.Helper
         /// </summary>
         public static string SpeechToTextByAudioFile(Stream stream, string modelsDir, string lang, float sample_rate)
         {
-            var model = lang == "en-US" ? "vosk-model-en-us-0.22-lgraph" : "vosk-model-small-ru-0.22";
-            model = Path.Combine(modelsDir, model);
-            if (!Directory.Exists(model))
+            var modelPath = lang == "en-US" ? "vosk-model-en-us-0.22-lgraph" : "vosk-model-small-ru-0.22";
+            modelPath = Path.Combine(modelsDir, modelPath);
+            if (!Directory.Exists(modelPath))
             {
-                LoggerHelper.LogError("Directory not exists " + model);
+                LoggerHelper.LogError("Directory not exists " + modelPath);
                 return null;
             }
 
-            using var _model = new Model(model);
+            using var model = new Model(modelPath);
             Vosk.Vosk.SetLogLevel(0);
-            using var rec = new VoskRecognizer(_model, sample_rate);
+            using var rec = new VoskRecognizer(model, sample_rate);
 
             rec.SetMaxAlternatives(0);
             rec.SetWords(true);
 
             List<string> list = new List<string>();
-            using (var tmp = stream)
+            using (stream)
             {
                 var buffer = new byte[4096];
                 int bytesRead;
-                while ((bytesRead = tmp.Read(buffer, 0, buffer.Length)) > 0)
+                while ((bytesRead = stream.Read(buffer, 0, buffer.Length)) > 0)
                 {
                     // AcceptWaveform returns true when an utterance ends; its text is collected
                     // and the recognizer continues with the next one.
                     if (rec.AcceptWaveform(buffer, bytesRead))
                     {
-                        dynamic j = JObject.Parse(rec.Result());
-                        string x = ((string)j.text).Trim();
-                        list.Add(x);
+                        dynamic result = JObject.Parse(rec.Result());
+                        list.Add(((string)result.text).Trim());
                     }
                 }
             }
 
             // FinalResult flushes the trailing utterance that no Read ended; empty results are
             // dropped by the join below.
-            dynamic finalA = JObject.Parse(rec.FinalResult());
-            string finalB = ((string)finalA.text).Trim();
-            list.Add(finalB);
-            string res = string.Join(" ", list.Where(x => !string.IsNullOrWhiteSpace(x)));
-            return res;
+            dynamic finalResult = JObject.Parse(rec.FinalResult());
+            list.Add(((string)finalResult.text).Trim());
+            return string.Join(" ", list.Where(x => !string.IsNullOrWhiteSpace(x)));
         }
 
         /// <summary>
@@ -129,7 +124,7 @@ namespace Plgn_Speech_Object.Work.Helper
         /// </summary>
         public static string InputSpeechToTextHandler(string lang, string modelsDir)
         {
-            using (var audioSource = new NAudio.Wave.WaveInEvent())
+            using (var audioSource = new WaveInEvent())
             {
                 audioSource.WaveFormat = new WaveFormat(SAMPLE_RATE, 1);
                 bool exit = false;
@@ -143,10 +138,8 @@ namespace Plgn_Speech_Object.Work.Helper
                         audioSource.StopRecording();
                         return;
                     }
-                    var n = args.BytesRecorded;
-                    var buffer = args.Buffer;
                     lock (bytesList)
-                        bytesList.AddRange(buffer.Take(n));
+                        bytesList.AddRange(args.Buffer.Take(args.BytesRecorded));
                 };
                 using (var recognizer = new SpeechRecognitionEngine())
                 {
@@ -158,9 +151,8 @@ namespace Plgn_Speech_Object.Work.Helper
                     byte[] bytes;
                     lock (bytesList)
                         bytes = bytesList.ToArray();
-                    string res = SpeechToTextByAudioFile(new MemoryStream(bytes), modelsDir, lang,
+                    return SpeechToTextByAudioFile(new MemoryStream(bytes), modelsDir, lang,
                         SAMPLE_RATE);
-                    return res;
                 }
             }
         }
@@ -173,18 +165,18 @@ namespace Plgn_Speech_Object.Work.Helper
             var synth = new SpeechSynthesizer();
             try
             {
-                var fileA = await XHE.XHEPlugins.GetTestFilePathFromScriptFolderAsync();
-                if (fileA == null)
+                var outputPath = await XHE.XHEPlugins.GetTestFilePathFromScriptFolderAsync();
+                if (outputPath == null)
                     return null;
 
-                synth.SetOutputToWaveFile(fileA);
+                synth.SetOutputToWaveFile(outputPath);
                 synth.Speak(text);
                 synth.Dispose();
                 // The synthesized audio is written to the returned path and then renamed with a
                 // .wav extension; the new name is returned.
-                var fileB = Path.ChangeExtension(fileA, ".wav");
-                File.Move(fileA, fileB);
-                return fileB;
+                var wavPath = Path.ChangeExtension(outputPath, ".wav");
+                File.Move(outputPath, wavPath);
+                return wavPath;
             }
             finally
             {
