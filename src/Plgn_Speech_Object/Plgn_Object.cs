@@ -153,7 +153,7 @@ namespace Plgn_Speech_Object
             FilePathAttribute attribute = typeof(Plgn_Speech).GetMethod(methodName).GetParameters().First(x => x.Name.Equals(name)).GetCustomAttribute<FilePathAttribute>();
             // A null value goes through unchanged, which lets the attribute's default folder apply
             // where one is given.
-            string fullPath = await FileTools.GetFullPathFromScriptFolder(isNull ? null : args[name], _Connector, attribute);
+            string fullPath = await FileTools.GetFullPathFromScriptFolder(isNull ? null : value, _Connector, attribute);
             return StringObjectConverter.convert_from_string<string>(fullPath);
         }
     }
@@ -169,7 +169,7 @@ namespace Plgn_Speech_Object.Work
     public sealed class Plgn_Speech
     {
         [CodeGeneration("SpeechRecognition", "Translate speech to text by audio file path", "", false, false)]
-        public static string speech_to_text_by_audio_file([FilePath()] string path, [FilePath(@"Plugins\Plgn\Plgn_Speech_Object\")] string modelsDir = null)
+        public static string speech_to_text_by_audio_file([FilePath()] string path, [FilePath(SpeechTools.STANDARD_SPEECH_MODELS_DIR)] string modelsDir = null)
         {
             // "en-US" chooses the English model; the models folder may be null.
             return SpeechTools.SpeechToTextByAudioFile(path, "en-US", modelsDir);
@@ -177,20 +177,20 @@ namespace Plgn_Speech_Object.Work
         }
 
         [CodeGeneration("SpeechRecognition", "Translate speech to text by audio file path", "", false, false)]
-        public static string speech_to_text_by_audio_file_ru([FilePath()] string path, [FilePath(@"Plugins\Plgn\Plgn_Speech_Object\")] string modelsDir = null)
+        public static string speech_to_text_by_audio_file_ru([FilePath()] string path, [FilePath(SpeechTools.STANDARD_SPEECH_MODELS_DIR)] string modelsDir = null)
         {
             // "ru-RU" chooses the Russian model.
             return SpeechTools.SpeechToTextByAudioFile(path, "ru-RU", modelsDir);
         }
 
         [CodeGeneration("SpeechRecognition", "Translate input speech to text", "", false, false)]
-        public static string input_speech_to_text([FilePath(@"Plugins\Plgn\Plgn_Speech_Object\")] string modelsDir = null)
+        public static string input_speech_to_text([FilePath(SpeechTools.STANDARD_SPEECH_MODELS_DIR)] string modelsDir = null)
         {
             return SpeechTools.InputSpeechToTextHandler("en-US", modelsDir);
         }
 
         [CodeGeneration("SpeechRecognition", "Translate input speech to text", "", false, false)]
-        public static string input_speech_to_text_ru([FilePath(@"Plugins\Plgn\Plgn_Speech_Object\")] string modelsDir = null)
+        public static string input_speech_to_text_ru([FilePath(SpeechTools.STANDARD_SPEECH_MODELS_DIR)] string modelsDir = null)
         {
             return SpeechTools.InputSpeechToTextHandler("ru-RU", modelsDir);
         }
